@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CRegister {
+
+    public static ScoreHandler _ScoreHandler;
+}
