@@ -1,5 +1,13 @@
 using UnityEngine;
 
+public enum ePoolObjectState
+{
+	Free,
+	Active,
+	Consumed,
+	InActive
+}
+
 public class CPoolObject : MonoBehaviour
 {
 	public delegate void OnStateChanged(ePoolObjectState pState);

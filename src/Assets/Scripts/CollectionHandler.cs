@@ -48,6 +48,7 @@ public class CollectionHandler : MonoBehaviour, GamePlayInterface {
 
 			if(GamePlayCanvas!=null) {
 				if(!GameVariable._IsMultiplierOn) {
+					ResetMultiplierType();
 					UpdateMultiplierValue();
 				}
 

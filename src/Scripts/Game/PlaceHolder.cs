@@ -1,5 +1,26 @@
 using UnityEngine;
 
+public enum ePlaceHolderObjectType
+{
+	Obstacle_Triangle,
+	Obstacle_1,
+	Obstacle_2,
+	Obstacle_3,
+	Obstacle_4,
+	Obstacle_5,
+	Obstacle_6,
+	Obstacle_7,
+	Platform,
+	Coin
+}
+
+public enum ePlaceHolderShape
+{
+	Shape_SolidSphere,
+	Shape_WireCube,
+	Shape_WireSphere
+}
+
 #region PlaceHolder
 
 public class PlaceHolder : MonoBehaviour

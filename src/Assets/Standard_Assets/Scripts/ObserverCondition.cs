@@ -1,5 +1,18 @@
 using UnityEngine;
 
+public enum ObserverComparisonType {
+    NONE,
+    GREATER_THEN,
+    EQUAL_TO,
+    LESS_THEN
+}
+
+public enum ObserverDataType {
+    INTEGER,
+    FLOAT,
+    BOOL
+}
+
 public class ObserverCondition {
 
     private string mTag;

@@ -134,6 +134,7 @@ public class PathManager : MonoBehaviour
 	{
 		if(mNextPathType != null)
 		{
+			SetCurrentPathType(mNextPathType._PathTypeName);
 			mNextPathType = null;
 		}
 		

@@ -1,5 +1,15 @@
 using UnityEngine;
 
+public enum ePathSectionGenerationType
+{
+	Generate_Random_Continious,
+	Generate_Random_Once,
+	Generate_Sequential_Continious,
+	Generate_Sequential_Once,
+	Generate_Shuffle_Continious,
+	Generate_Shuffle_Once
+}
+
 [System.Serializable]
 public class PathType
 {

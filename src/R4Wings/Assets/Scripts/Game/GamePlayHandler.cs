@@ -1,5 +1,10 @@
 using UnityEngine;
 
+public interface GamePlayInterface
+{
+	void Initialize(GamePlayHandler handler);
+}
+
 public class GamePlayHandler : MonoBehaviour
 {	
 	public PlayerHandler _PlayerHandler;
