@@ -33,14 +33,15 @@ public class CAdmobHelper
 
 	public void Initialize()
 	{
-		if(mRewardedAd != null)	return;
+		if(mRewardedAd == null)
+		{
+			MobileAds.Initialize(mAppId);
 
-		MobileAds.Initialize(mAppId);
-
-		mRewardedAd = RewardBasedVideoAd.Instance;
-		mRewardedAd.OnAdRewarded += OnRewarded;
-		mRewardedAd.OnAdClosed += OnRewardedClosed;
-		mRewardedAd.OnAdFailedToLoad += OnRewardedFailedToLoad;
+			mRewardedAd = RewardBasedVideoAd.Instance;
+			mRewardedAd.OnAdRewarded += OnRewarded;
+			mRewardedAd.OnAdClosed += OnRewardedClosed;
+			mRewardedAd.OnAdFailedToLoad += OnRewardedFailedToLoad;
+		}
 
 		RequestInterstitial();
 		RequestRewardedAd();

@@ -275,6 +275,7 @@ namespace CAnimationFramework.CAction
 		private System.Action mOnDone;
 		private float mfElapsed;
 		private bool mbBegun;
+		internal int miRunFrame;
 
 		public static CActionSet CreateWithMainAction(CAction pMainAction, System.Action pOnDone = null,
 			eActionUpdateMode peUpdateMode = eActionUpdateMode.Update, eActionTimeMode peTimeMode = eActionTimeMode.FPSDependant)
@@ -325,7 +326,9 @@ namespace CAnimationFramework.CAction
 
 		public void RunActionSet(CActionSet pSet)
 		{
-			if (pSet != null && !mSets.Contains(pSet)) mSets.Add(pSet);
+			if (pSet == null || mSets.Contains(pSet)) return;
+			pSet.miRunFrame = Time.frameCount;
+			mSets.Add(pSet);
 		}
 
 		public void StopActionSet(CActionSet pSet)
@@ -339,7 +342,7 @@ namespace CAnimationFramework.CAction
 			float lfDelta = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
 			foreach (CActionSet lSet in mSets.ToArray())
 			{
-				if (!mSets.Contains(lSet)) continue;
+				if (lSet.miRunFrame == Time.frameCount || !mSets.Contains(lSet)) continue;
 				if (lSet.Advance(lfDelta) && mSets.Remove(lSet)) lSet.Finish();
 			}
 		}
