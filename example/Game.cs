@@ -125,11 +125,16 @@ public class Game
 				if(lText.GetComponentInParent<Button>() == null && lText.text != "" && Visible(lText))
 					lOut.Append(" " + lText.name + "=\"" + lText.text.Replace("\n", " ") + "\"");
 			foreach(Image lImage in lScreen.GetComponentsInChildren<Image>())
-				if(lImage.fillAmount < 1f)
+				if(lImage.fillAmount < 1f && Visible(lImage))
 					lOut.Append(" " + lImage.name + "=" + lImage.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+			foreach(ScrollRect lScroll in lScreen.GetComponentsInChildren<ScrollRect>())
+				lOut.Append(string.Format(CultureInfo.InvariantCulture, " {0} scrolled {1:0.0}", lScroll.name, lScroll.content.localPosition.y));
 			lOut.Append("\n  buttons:");
 			foreach(Button lButton in lScreen.GetComponentsInChildren<Button>())
-				lOut.Append(" " + lButton.name);
+			{
+				Text lLabel = lButton.GetComponentInChildren<Text>();
+				lOut.Append(" " + lButton.name + (lLabel != null && lLabel.text != lButton.name ? "(" + lLabel.text + ")" : ""));
+			}
 			lOut.Append("\n");
 		}
 		GameObject lPlayer = GameObject.Find("Player");

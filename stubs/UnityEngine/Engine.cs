@@ -233,7 +233,7 @@ namespace UnityEngine
 			for(Type lType = pFrom.GetType(); lType != typeof(Component); lType = lType.BaseType)
 				foreach(FieldInfo lField in lType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool lSerialized = (lField.IsPublic && !lField.IsNotSerialized) || lField.IsDefined(typeof(SerializeField), false);
+					bool lSerialized = (lField.IsPublic && !lField.IsDefined(typeof(NonSerializedAttribute), false)) || lField.IsDefined(typeof(SerializeField), false);
 					if(!lSerialized || lField.IsInitOnly || typeof(Delegate).IsAssignableFrom(lField.FieldType))
 						continue;
 					lField.SetValue(pTo, Remap(lField.GetValue(pFrom), pMap));
