@@ -51,7 +51,7 @@ public abstract class Play : IDisposable
 	{
 		ToMainMenu();
 		mGame.Tap("Play");
-		Until(() => GameVariable._eJetState == eJetState.JET_STATE_FLYING);
+		Until(() => Screen("GamePlayUI") != null && GameVariable._eJetState == eJetState.JET_STATE_FLYING);
 	}
 
 	public void Dispose()

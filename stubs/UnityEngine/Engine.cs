@@ -43,7 +43,11 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach(GameObject lObject in sObjects)
+			{
 				lObject.mDestroyed = true;
+				foreach(Component lComponent in lObject.mComponents)
+					lComponent.mDestroyed = true;
+			}
 			sObjects.Clear();
 			sTimers.Clear();
 			sScenes.Clear();
