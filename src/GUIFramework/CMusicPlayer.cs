@@ -1,51 +1,30 @@
 using UnityEngine;
 
-public class CMusicPlayer : MonoBehaviour
+public class CMusicPlayer : CAudioPlayer
 {
-	private const string mVolumeKey = "MusicVolume";
-	private const string mMuteKey = "MusicMute";
-
 	private static CMusicPlayer mInstance;
-	private AudioSource mSource;
 
 	public static CMusicPlayer Instance
 	{
 		get
 		{
-			if (mInstance == null)
+			if(mInstance == null)
 			{
-				GameObject lObject = new GameObject("CMusicPlayer");
-				DontDestroyOnLoad(lObject);
-				mInstance = lObject.AddComponent<CMusicPlayer>();
-				mInstance.mSource = lObject.AddComponent<AudioSource>();
+				mInstance = Create<CMusicPlayer>();
 				mInstance.mSource.loop = true;
-				mInstance.mSource.volume = PlayerPrefs.GetFloat(mVolumeKey, 1f);
-				mInstance.mSource.mute = PlayerPrefs.GetInt(mMuteKey, 0) == 1;
 			}
 			return mInstance;
 		}
 	}
 
-	public float Volume
+	// Muting pauses the music, unmuting resumes it.
+	public override bool Mute
 	{
-		get { return mSource.volume; }
+		get { return base.Mute; }
 		set
 		{
-			mSource.volume = value;
-			PlayerPrefs.SetFloat(mVolumeKey, value);
-			PlayerPrefs.Save();
-		}
-	}
-
-	public bool Mute
-	{
-		get { return mSource.mute; }
-		set
-		{
-			mSource.mute = value;
-			PlayerPrefs.SetInt(mMuteKey, value ? 1 : 0);
-			PlayerPrefs.Save();
-			if (value)
+			base.Mute = value;
+			if(value)
 				Pause();
 			else
 				Resume();
@@ -54,20 +33,22 @@ public class CMusicPlayer : MonoBehaviour
 
 	public void Play(string pName)
 	{
-		if (mSource.clip != null && mSource.clip.name == pName && mSource.isPlaying) return;
+		if(mSource.clip != null && mSource.clip.name == pName && mSource.isPlaying)	return;
 		mSource.clip = Resources.Load<AudioClip>(pName);
-		if (mSource.clip != null && !Mute) mSource.Play();
+		if(!Mute)
+			mSource.Play();
 	}
 
 	public void Pause()
 	{
-		if (mSource.isPlaying) mSource.Pause();
+		mSource.Pause();
 	}
 
 	public void Resume()
 	{
-		if (Mute || mSource.clip == null || mSource.isPlaying) return;
+		if(Mute || mSource.clip == null || mSource.isPlaying)	return;
 		mSource.UnPause();
-		if (!mSource.isPlaying) mSource.Play();
+		if(!mSource.isPlaying)
+			mSource.Play();
 	}
 }

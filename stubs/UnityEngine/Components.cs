@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; mPaused = false; }
-		public void Stop() { isPlaying = false; mPaused = false; }
 		public void Pause() { mPaused = isPlaying; isPlaying = false; }
 		public void UnPause() { isPlaying |= mPaused; mPaused = false; }
 		public void PlayOneShot(AudioClip pClip, float pVolume = 1f) { }
