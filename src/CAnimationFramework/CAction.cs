@@ -45,9 +45,9 @@ namespace CAnimationFramework.CAction
 
 		public override void SetProgress(float pfProgress)
 		{
-			if (mTarget == null) return;
+			if(mTarget == null) return;
 			Vector3 lAngles = Interpolate(mFrom, mTo, pfProgress);
-			if (mbLocal)
+			if(mbLocal)
 				mTarget.localEulerAngles = lAngles;
 			else
 				mTarget.eulerAngles = lAngles;
@@ -67,12 +67,12 @@ namespace CAnimationFramework.CAction
 
 		public override void Begin()
 		{
-			if (mTarget != null) mFrom = mTarget.localScale;
+			if(mTarget != null) mFrom = mTarget.localScale;
 		}
 
 		public override void SetProgress(float pfProgress)
 		{
-			if (mTarget != null) mTarget.localScale = Interpolate(mFrom, mTo, pfProgress);
+			if(mTarget != null) mTarget.localScale = Interpolate(mFrom, mTo, pfProgress);
 		}
 	}
 
@@ -89,12 +89,12 @@ namespace CAnimationFramework.CAction
 
 		public override void Begin()
 		{
-			if (mTarget != null) mFrom = mTarget.position;
+			if(mTarget != null) mFrom = mTarget.position;
 		}
 
 		public override void SetProgress(float pfProgress)
 		{
-			if (mTarget != null) mTarget.position = mFrom + mBy * pfProgress;
+			if(mTarget != null) mTarget.position = mFrom + mBy * pfProgress;
 		}
 	}
 
@@ -111,12 +111,12 @@ namespace CAnimationFramework.CAction
 
 		public override void Begin()
 		{
-			if (mItem != null) mFrom = mItem.GetColor();
+			if(mItem != null) mFrom = mItem.GetColor();
 		}
 
 		public override void SetProgress(float pfProgress)
 		{
-			if (mItem == null) return;
+			if(mItem == null) return;
 			float t = pfProgress;
 			mItem.SetColor(new Color(mFrom.r + (mTo.r - mFrom.r) * t, mFrom.g + (mTo.g - mFrom.g) * t,
 				mFrom.b + (mTo.b - mFrom.b) * t, mFrom.a + (mTo.a - mFrom.a) * t));
@@ -152,9 +152,9 @@ namespace CAnimationFramework.CAction
 
 		public override void SetProgress(float pfProgress)
 		{
-			if (mbCalled) return;
+			if(mbCalled) return;
 			mbCalled = true;
-			if (mCallBack != null) mCallBack();
+			if(mCallBack != null) mCallBack();
 		}
 	}
 
@@ -168,7 +168,7 @@ namespace CAnimationFramework.CAction
 		public static CSequence SequenceWithActions(params CAction[] pActions)
 		{
 			CSequence lSequence = new CSequence { mActions = NonNull(pActions) };
-			foreach (CAction lAction in lSequence.mActions)
+			foreach(CAction lAction in lSequence.mActions)
 				lSequence.mfDuration += lAction.Duration;
 			return lSequence;
 		}
@@ -176,10 +176,10 @@ namespace CAnimationFramework.CAction
 		internal static CAction[] NonNull(CAction[] pActions)
 		{
 			List<CAction> lActions = new List<CAction>();
-			if (pActions != null)
+			if(pActions != null)
 			{
-				foreach (CAction lAction in pActions)
-					if (lAction != null) lActions.Add(lAction);
+				foreach(CAction lAction in pActions)
+					if(lAction != null) lActions.Add(lAction);
 			}
 			return lActions.ToArray();
 		}
@@ -194,17 +194,17 @@ namespace CAnimationFramework.CAction
 		public override void SetProgress(float pfProgress)
 		{
 			float lfTime = pfProgress * mfDuration;
-			while (miCurrent < mActions.Length)
+			while(miCurrent < mActions.Length)
 			{
 				CAction lAction = mActions[miCurrent];
-				if (!mbCurrentBegun)
+				if(!mbCurrentBegun)
 				{
 					lAction.Begin();
 					mbCurrentBegun = true;
 				}
 
 				float lfEnd = mfCurrentStart + lAction.Duration;
-				if (pfProgress < 1f && lAction.Duration > 0f && lfTime < lfEnd - 0.00001f)
+				if(pfProgress < 1f && lAction.Duration > 0f && lfTime < lfEnd - 0.00001f)
 				{
 					lAction.SetProgress((lfTime - mfCurrentStart) / lAction.Duration);
 					return;
@@ -225,14 +225,14 @@ namespace CAnimationFramework.CAction
 		public static CSpawnAction SpawnWithActions(params CAction[] pActions)
 		{
 			CSpawnAction lSpawn = new CSpawnAction { mActions = CSequence.NonNull(pActions) };
-			foreach (CAction lAction in lSpawn.mActions)
+			foreach(CAction lAction in lSpawn.mActions)
 				lSpawn.mfDuration = Mathf.Max(lSpawn.mfDuration, lAction.Duration);
 			return lSpawn;
 		}
 
 		public override void Begin()
 		{
-			foreach (CAction lAction in mActions)
+			foreach(CAction lAction in mActions)
 				lAction.Begin();
 		}
 
@@ -240,7 +240,7 @@ namespace CAnimationFramework.CAction
 		{
 			float lfTime = pfProgress * mfDuration;
 			float lfMax = Mathf.Max(1f, pfProgress);
-			foreach (CAction lAction in mActions)
+			foreach(CAction lAction in mActions)
 			{
 				float lfProgress = lAction.Duration > 0f ? Mathf.Min(lfTime / lAction.Duration, lfMax) : 1f;
 				lAction.SetProgress(lfProgress);
@@ -260,12 +260,12 @@ namespace CAnimationFramework.CAction
 
 		public override void Begin()
 		{
-			if (mInner != null) mInner.Begin();
+			if(mInner != null) mInner.Begin();
 		}
 
 		public override void SetProgress(float pfProgress)
 		{
-			if (mInner != null) mInner.SetProgress(mCurve != null ? mCurve.Evaluate(pfProgress) : pfProgress);
+			if(mInner != null) mInner.SetProgress(mCurve != null ? mCurve.Evaluate(pfProgress) : pfProgress);
 		}
 	}
 
@@ -285,8 +285,8 @@ namespace CAnimationFramework.CAction
 
 		internal bool Advance(float pfDelta)
 		{
-			if (mMainAction == null) return true;
-			if (!mbBegun)
+			if(mMainAction == null) return true;
+			if(!mbBegun)
 			{
 				mMainAction.Begin();
 				mbBegun = true;
@@ -301,7 +301,7 @@ namespace CAnimationFramework.CAction
 
 		internal void Finish()
 		{
-			if (mOnDone != null) mOnDone();
+			if(mOnDone != null) mOnDone();
 		}
 	}
 
@@ -314,7 +314,7 @@ namespace CAnimationFramework.CAction
 		{
 			get
 			{
-				if (mInstance == null)
+				if(mInstance == null)
 				{
 					GameObject lObject = new GameObject("CSharedActionsHandler");
 					DontDestroyOnLoad(lObject);
@@ -326,24 +326,24 @@ namespace CAnimationFramework.CAction
 
 		public void RunActionSet(CActionSet pSet)
 		{
-			if (pSet == null || mSets.Contains(pSet)) return;
+			if(pSet == null || mSets.Contains(pSet)) return;
 			pSet.miRunFrame = Time.frameCount;
 			mSets.Add(pSet);
 		}
 
 		public void StopActionSet(CActionSet pSet)
 		{
-			if (pSet != null) mSets.Remove(pSet);
+			if(pSet != null) mSets.Remove(pSet);
 		}
 
 		void Update()
 		{
-			if (mSets.Count == 0) return;
+			if(mSets.Count == 0) return;
 			float lfDelta = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
-			foreach (CActionSet lSet in mSets.ToArray())
+			foreach(CActionSet lSet in mSets.ToArray())
 			{
-				if (lSet.miRunFrame == Time.frameCount || !mSets.Contains(lSet)) continue;
-				if (lSet.Advance(lfDelta) && mSets.Remove(lSet)) lSet.Finish();
+				if(lSet.miRunFrame == Time.frameCount || !mSets.Contains(lSet)) continue;
+				if(lSet.Advance(lfDelta) && mSets.Remove(lSet)) lSet.Finish();
 			}
 		}
 	}

@@ -52,7 +52,7 @@ public class GUIItem : MonoBehaviour
 	{
 		mColor = pColor;
 		Graphic lGraphic = GetComponent<Graphic>();
-		if (lGraphic != null) lGraphic.color = pColor;
+		if(lGraphic != null) lGraphic.color = pColor;
 	}
 
 	public Color GetColor()
@@ -63,14 +63,14 @@ public class GUIItem : MonoBehaviour
 
 	private void KeepSize()
 	{
-		if (mbSizeKnown) return;
+		if(mbSizeKnown) return;
 		mSize = transform.localScale;
 		mbSizeKnown = true;
 	}
 
 	private void StopAnimation()
 	{
-		if (mSet == null) return;
+		if(mSet == null) return;
 		CSharedActionsHandler.Instance.StopActionSet(mSet);
 		mSet = null;
 	}
@@ -80,8 +80,8 @@ public class GUIItem : MonoBehaviour
 		CActionSet lSet = null;
 		lSet = CActionSet.CreateWithMainAction(pAction, () =>
 		{
-			if (mSet == lSet) mSet = null;
-			if (pDone != null) pDone();
+			if(mSet == lSet) mSet = null;
+			if(pDone != null) pDone();
 		});
 		mSet = lSet;
 		CSharedActionsHandler.Instance.RunActionSet(mSet);

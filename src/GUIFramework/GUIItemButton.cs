@@ -8,7 +8,7 @@ public class GUIItemButton : GUIItem
 	{
 		base.Awake();
 		Button lButton = GetComponent<Button>();
-		if (lButton == null || mbListening) return;
+		if(lButton == null || mbListening) return;
 		lButton.onClick.AddListener(OnClick);
 		mbListening = true;
 	}
@@ -16,6 +16,6 @@ public class GUIItemButton : GUIItem
 	private void OnClick()
 	{
 		GUIItemsManager lScreen = GetComponentInParent<GUIItemsManager>();
-		if (lScreen != null) lScreen.OnButtonCallBack(this);
+		if(lScreen != null) lScreen.OnButtonCallBack(this);
 	}
 }

@@ -11,9 +11,9 @@ public class GUIItemsManager : MonoBehaviour
 	protected void Init()
 	{
 		List<CAction> lEntries = new List<CAction>();
-		foreach (GUIItem lItem in GetComponentsInChildren<GUIItem>(true))
+		foreach(GUIItem lItem in GetComponentsInChildren<GUIItem>(true))
 		{
-			if (lItem._AnimateOnInit)
+			if(lItem._AnimateOnInit)
 				lEntries.Add(lItem.CreateEntryAction());
 			else
 				lItem.Hide();
@@ -24,13 +24,13 @@ public class GUIItemsManager : MonoBehaviour
 	public void BeginExitAnimation(System.Action pDone = null)
 	{
 		List<CAction> lExits = new List<CAction>();
-		foreach (GUIItem lItem in GetComponentsInChildren<GUIItem>(true))
+		foreach(GUIItem lItem in GetComponentsInChildren<GUIItem>(true))
 			lExits.Add(lItem.CreateExitAction());
 
 		Play(lExits, () =>
 		{
 			OnExitAnimationCompleted();
-			if (pDone != null) pDone();
+			if(pDone != null) pDone();
 		});
 	}
 
@@ -52,13 +52,13 @@ public class GUIItemsManager : MonoBehaviour
 
 	private void Play(List<CAction> pActions, System.Action pDone)
 	{
-		if (mSet != null) CSharedActionsHandler.Instance.StopActionSet(mSet);
+		if(mSet != null) CSharedActionsHandler.Instance.StopActionSet(mSet);
 		mbIsAnimating = true;
 
 		CActionSet lSet = null;
 		lSet = CActionSet.CreateWithMainAction(CSpawnAction.SpawnWithActions(pActions.ToArray()), () =>
 		{
-			if (mSet != lSet || this == null) return;
+			if(mSet != lSet || this == null) return;
 			mSet = null;
 			mbIsAnimating = false;
 			pDone();

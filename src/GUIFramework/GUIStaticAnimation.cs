@@ -11,7 +11,7 @@ public class GUIStaticAnimation : MonoBehaviour
 
 	public void StartAnimation()
 	{
-		if (mbAnimating) return;
+		if(mbAnimating) return;
 		mScale = transform.localScale;
 		mfTime = 0f;
 		mbAnimating = true;
@@ -19,14 +19,14 @@ public class GUIStaticAnimation : MonoBehaviour
 
 	public void StopAnimating()
 	{
-		if (!mbAnimating) return;
+		if(!mbAnimating) return;
 		mbAnimating = false;
 		transform.localScale = mScale;
 	}
 
 	void Update()
 	{
-		if (!mbAnimating) return;
+		if(!mbAnimating) return;
 		mfTime += Time.unscaledDeltaTime;
 		float lfPulse = 1f + mfPulseAmount * Mathf.Sin(mfTime * 2f * Mathf.PI / mfPulsePeriod);
 		transform.localScale = mScale * lfPulse;

@@ -15,7 +15,7 @@ public class GUIToggleButton : GUIItemButton
 
 	public void onNextButton()
 	{
-		if (_States == null || _States.Length == 0) return;
+		if(_States == null || _States.Length == 0) return;
 		miState = (miState + 1) % _States.Length;
 		PlayerPrefs.SetInt(name, miState);
 		PlayerPrefs.Save();
@@ -24,11 +24,11 @@ public class GUIToggleButton : GUIItemButton
 
 	private void ShowState()
 	{
-		if (_States == null || _States.Length == 0) return;
-		if (miState < 0 || miState >= _States.Length) miState = 0;
-		for (int i = 0; i < _States.Length; i++)
+		if(_States == null || _States.Length == 0) return;
+		if(miState < 0 || miState >= _States.Length) miState = 0;
+		for(int i = 0; i < _States.Length; i++)
 		{
-			if (_States[i] != null) _States[i].SetActive(i == miState);
+			if(_States[i] != null) _States[i].SetActive(i == miState);
 		}
 	}
 }

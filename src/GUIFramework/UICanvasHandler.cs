@@ -8,7 +8,7 @@ public class UICanvasHandler : MonoBehaviour
 	{
 		get
 		{
-			if (mInstance == null)
+			if(mInstance == null)
 			{
 				GameObject lObject = new GameObject("UICanvasHandler");
 				DontDestroyOnLoad(lObject);
@@ -20,7 +20,7 @@ public class UICanvasHandler : MonoBehaviour
 
 	void Awake()
 	{
-		if (mInstance != null && mInstance != this) return;
+		if(mInstance != null && mInstance != this) return;
 		mInstance = this;
 		DontDestroyOnLoad(gameObject);
 	}
@@ -28,7 +28,7 @@ public class UICanvasHandler : MonoBehaviour
 	public void LoadScreen(string pName, System.Action<GameObject> pOnLoaded = null, bool pbOnTop = false)
 	{
 		GameObject lPrefab = Resources.Load<GameObject>("Screens/" + pName);
-		if (lPrefab == null)
+		if(lPrefab == null)
 		{
 			Debug.Log("UICanvasHandler: no screen " + pName);
 			return;
@@ -37,20 +37,20 @@ public class UICanvasHandler : MonoBehaviour
 		GameObject lScreen = Instantiate(lPrefab);
 		lScreen.name = pName;
 		lScreen.transform.SetParent(transform);
-		if (pbOnTop)
+		if(pbOnTop)
 			lScreen.transform.SetAsLastSibling();
 		else
 			lScreen.transform.SetAsFirstSibling();
 
-		if (pOnLoaded != null) pOnLoaded(lScreen);
+		if(pOnLoaded != null) pOnLoaded(lScreen);
 	}
 
 	public GameObject GetActiveCanvasByName(string pName)
 	{
-		for (int i = transform.childCount - 1; i >= 0; i--)
+		for(int i = transform.childCount - 1; i >= 0; i--)
 		{
 			GameObject lScreen = transform.GetChild(i).gameObject;
-			if (lScreen.name == pName && lScreen.activeSelf) return lScreen;
+			if(lScreen.name == pName && lScreen.activeSelf) return lScreen;
 		}
 		return null;
 	}
@@ -59,25 +59,25 @@ public class UICanvasHandler : MonoBehaviour
 	{
 		GameObject lScreen = GetActiveCanvasByName(pName);
 		GUIItemsManager lManager = lScreen != null ? lScreen.GetComponent<GUIItemsManager>() : null;
-		if (lManager != null) lManager.BeginExitAnimation(pDone);
+		if(lManager != null) lManager.BeginExitAnimation(pDone);
 	}
 
 	public void DestroyScreen(GameObject pScreen)
 	{
-		if (pScreen == null) return;
+		if(pScreen == null) return;
 		pScreen.SetActive(false);
 		Destroy(pScreen);
 	}
 
 	void Update()
 	{
-		if (mInstance != this || !Input.GetKeyDown(KeyCode.Escape)) return;
-		for (int i = transform.childCount - 1; i >= 0; i--)
+		if(mInstance != this || !Input.GetKeyDown(KeyCode.Escape)) return;
+		for(int i = transform.childCount - 1; i >= 0; i--)
 		{
 			GameObject lScreen = transform.GetChild(i).gameObject;
-			if (!lScreen.activeSelf) continue;
+			if(!lScreen.activeSelf) continue;
 			GUIItemsManager lManager = lScreen.GetComponent<GUIItemsManager>();
-			if (lManager == null) continue;
+			if(lManager == null) continue;
 			lManager.OnBackButton();
 			return;
 		}

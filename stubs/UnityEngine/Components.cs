@@ -99,7 +99,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> mListeners = new List<UnityAction>();
 		public void AddListener(UnityAction pAction) { mListeners.Add(pAction); }
-		public void RemoveAllListeners() { mListeners.Clear(); }
 		public void Invoke() { foreach(UnityAction lAction in mListeners.ToArray()) lAction(); }
 	}
 }

@@ -516,7 +516,6 @@ namespace UnityEngine
 	{
 		internal string mScene;
 		public float progress { get; internal set; }
-		public bool isDone { get { return progress >= 1f; } }
 	}
 
 	public class Collider : Component

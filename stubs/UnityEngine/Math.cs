@@ -15,11 +15,6 @@ namespace UnityEngine
 			y = pY;
 		}
 
-		public static Vector2 zero => new Vector2(0, 0);
-
-		public static Vector2 operator +(Vector2 pA, Vector2 pB) => new Vector2(pA.x + pB.x, pA.y + pB.y);
-		public static Vector2 operator -(Vector2 pA, Vector2 pB) => new Vector2(pA.x - pB.x, pA.y - pB.y);
-		public static Vector2 operator *(Vector2 pA, float pD) => new Vector2(pA.x * pD, pA.y * pD);
 	}
 
 	public struct Vector3
@@ -39,14 +34,9 @@ namespace UnityEngine
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
-		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 forward => new Vector3(0, 0, 1);
-
-		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
 		public static Vector3 operator +(Vector3 pA, Vector3 pB) => new Vector3(pA.x + pB.x, pA.y + pB.y, pA.z + pB.z);
 		public static Vector3 operator -(Vector3 pA, Vector3 pB) => new Vector3(pA.x - pB.x, pA.y - pB.y, pA.z - pB.z);
-		public static Vector3 operator -(Vector3 pA) => new Vector3(-pA.x, -pA.y, -pA.z);
 		public static Vector3 operator *(Vector3 pA, float pD) => new Vector3(pA.x * pD, pA.y * pD, pA.z * pD);
 		public static Vector3 operator *(float pD, Vector3 pA) => new Vector3(pA.x * pD, pA.y * pD, pA.z * pD);
 		public static Vector3 operator /(Vector3 pA, float pD) => new Vector3(pA.x / pD, pA.y / pD, pA.z / pD);
@@ -62,9 +52,6 @@ namespace UnityEngine
 
 		public override bool Equals(object pOther) => pOther is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
-
-		public static Vector3 Lerp(Vector3 pA, Vector3 pB, float pT) => LerpUnclamped(pA, pB, Mathf.Clamp01(pT));
-		public static Vector3 LerpUnclamped(Vector3 pA, Vector3 pB, float pT) => pA + (pB - pA) * pT;
 
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
 	}
@@ -107,7 +94,7 @@ namespace UnityEngine
 				double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
 				double m00 = 1 - 2 * (y * y + z * z), m20 = 2 * (x * z - w * y);
 				double ex = Math.Asin(Math.Clamp(-m12, -1, 1)), ey, ez;
-				if (Math.Abs(m12) < 0.999999)
+				if(Math.Abs(m12) < 0.999999)
 				{
 					ey = Math.Atan2(m02, m22);
 					ez = Math.Atan2(m10, m11);
@@ -126,7 +113,7 @@ namespace UnityEngine
 		static float ToDegrees(double pRadians)
 		{
 			float d = (float)(pRadians * 180.0 / Math.PI) % 360f;
-			if (d < 0) d += 360f;
+			if(d < 0) d += 360f;
 			return d >= 360f || d == 0 ? 0f : d;
 		}
 
@@ -152,13 +139,13 @@ namespace UnityEngine
 		{
 			float t = Mathf.Clamp01(pT);
 			float dot = pA.x * pB.x + pA.y * pB.y + pA.z * pB.z + pA.w * pB.w;
-			if (dot < 0)
+			if(dot < 0)
 			{
 				pB = new Quaternion(-pB.x, -pB.y, -pB.z, -pB.w);
 				dot = -dot;
 			}
 			double wa, wb;
-			if (dot > 0.9995f)
+			if(dot > 0.9995f)
 			{
 				wa = 1 - t;
 				wb = t;
@@ -181,10 +168,6 @@ namespace UnityEngine
 			return new Quaternion(-pQ.x / n, -pQ.y / n, -pQ.z / n, pQ.w / n);
 		}
 
-		public static bool operator ==(Quaternion pA, Quaternion pB) => pA.x == pB.x && pA.y == pB.y && pA.z == pB.z && pA.w == pB.w;
-		public static bool operator !=(Quaternion pA, Quaternion pB) => !(pA == pB);
-
-		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
 	}
 
 	public struct Color
@@ -205,65 +188,36 @@ namespace UnityEngine
 		public Color(float pR, float pG, float pB) : this(pR, pG, pB, 1) { }
 
 		public static Color white => new Color(1, 1, 1, 1);
-		public static Color black => new Color(0, 0, 0, 1);
-		public static Color clear => new Color(0, 0, 0, 0);
-		public static Color red => new Color(1, 0, 0, 1);
 
-		public static Color Lerp(Color pA, Color pB, float pT)
-		{
-			float t = Mathf.Clamp01(pT);
-			return new Color(pA.r + (pB.r - pA.r) * t, pA.g + (pB.g - pA.g) * t, pA.b + (pB.b - pA.b) * t, pA.a + (pB.a - pA.a) * t);
-		}
-
-		public static bool operator ==(Color pA, Color pB) => pA.r == pB.r && pA.g == pB.g && pA.b == pB.b && pA.a == pB.a;
-		public static bool operator !=(Color pA, Color pB) => !(pA == pB);
-
-		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}
 
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
 
 		public static float Sin(float pF) => (float)Math.Sin(pF);
 		public static float Cos(float pF) => (float)Math.Cos(pF);
-		public static float Sqrt(float pF) => (float)Math.Sqrt(pF);
 		public static float Abs(float pF) => Math.Abs(pF);
 		public static float Floor(float pF) => (float)Math.Floor(pF);
-		public static float Round(float pF) => (float)Math.Round(pF);
 
 		public static float Min(float pA, float pB) => pA < pB ? pA : pB;
 		public static float Max(float pA, float pB) => pA > pB ? pA : pB;
 
 		public static float Min(params float[] pValues)
 		{
-			if (pValues.Length == 0) return 0;
+			if(pValues.Length == 0) return 0;
 			float m = pValues[0];
-			for (int i = 1; i < pValues.Length; i++) if (pValues[i] < m) m = pValues[i];
-			return m;
-		}
-
-		public static float Max(params float[] pValues)
-		{
-			if (pValues.Length == 0) return 0;
-			float m = pValues[0];
-			for (int i = 1; i < pValues.Length; i++) if (pValues[i] > m) m = pValues[i];
+			for(int i = 1; i < pValues.Length; i++) if(pValues[i] < m) m = pValues[i];
 			return m;
 		}
 
 		public static float Clamp(float pValue, float pMin, float pMax) => pValue < pMin ? pMin : pValue > pMax ? pMax : pValue;
-		public static int Clamp(int pValue, int pMin, int pMax) => pValue < pMin ? pMin : pValue > pMax ? pMax : pValue;
 		public static float Clamp01(float pValue) => Clamp(pValue, 0f, 1f);
-
-		public static float Lerp(float pA, float pB, float pT) => pA + (pB - pA) * Clamp01(pT);
-		public static float InverseLerp(float pA, float pB, float pValue) => pA != pB ? Clamp01((pValue - pA) / (pB - pA)) : 0f;
 
 		public static float Repeat(float pT, float pLength) => Clamp(pT - Floor(pT / pLength) * pLength, 0f, pLength);
 		public static float PingPong(float pT, float pLength) => pLength - Abs(Repeat(pT, pLength * 2f) - pLength);
 
-		public static bool Approximately(float pA, float pB) => Abs(pB - pA) < Max(1E-06f * Max(Abs(pA), Abs(pB)), float.Epsilon * 8f);
 	}
 
 	public static class Random
@@ -277,7 +231,6 @@ namespace UnityEngine
 
 		public static int Range(int pMin, int pMax) => pMax > pMin ? mRandom.Next(pMin, pMax) : pMin;
 		public static float Range(float pMin, float pMax) => pMin + (float)mRandom.NextDouble() * (pMax - pMin);
-		public static float value => (float)mRandom.NextDouble();
 	}
 
 	public struct Keyframe
@@ -308,11 +261,11 @@ namespace UnityEngine
 		// Piecewise linear, clamped outside the key range.
 		public float Evaluate(float pT)
 		{
-			if (mKeys.Length == 0) return 0;
-			if (pT <= mKeys[0].time) return mKeys[0].value;
-			for (int i = 1; i < mKeys.Length; i++)
+			if(mKeys.Length == 0) return 0;
+			if(pT <= mKeys[0].time) return mKeys[0].value;
+			for(int i = 1; i < mKeys.Length; i++)
 			{
-				if (pT <= mKeys[i].time)
+				if(pT <= mKeys[i].time)
 				{
 					Keyframe a = mKeys[i - 1], b = mKeys[i];
 					return a.value + (b.value - a.value) * (pT - a.time) / (b.time - a.time);

@@ -10,8 +10,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object pMessage) => Console.Out.WriteLine(pMessage);
-		public static void LogWarning(object pMessage) => Console.Out.WriteLine(pMessage);
-		public static void LogError(object pMessage) => Console.Out.WriteLine(pMessage);
 	}
 
 	public static class PlayerPrefs
@@ -26,21 +24,19 @@ namespace UnityEngine
 		public static void SetFloat(string pKey, float pValue) => mValues[pKey] = pValue;
 		public static void SetString(string pKey, string pValue) => mValues[pKey] = pValue;
 		public static bool HasKey(string pKey) => mValues.ContainsKey(pKey);
-		public static void DeleteKey(string pKey) => mValues.Remove(pKey);
-		public static void DeleteAll() => mValues.Clear();
 
 		// Host: use this file, reading it if it exists.
 		public static void Load(string pPath)
 		{
 			mPath = pPath;
 			mValues.Clear();
-			if (!File.Exists(pPath)) return;
-			foreach (string line in File.ReadAllLines(pPath))
+			if(!File.Exists(pPath)) return;
+			foreach(string line in File.ReadAllLines(pPath))
 			{
 				string[] parts = line.Split('\t');
-				if (parts.Length != 3) continue;
+				if(parts.Length != 3) continue;
 				string key = Unescape(parts[1]), value = Unescape(parts[2]);
-				switch (parts[0])
+				switch(parts[0])
 				{
 					case "i": mValues[key] = int.Parse(value, CultureInfo.InvariantCulture); break;
 					case "f": mValues[key] = float.Parse(value, CultureInfo.InvariantCulture); break;
@@ -52,9 +48,9 @@ namespace UnityEngine
 		// One line per key: type (i, f, s), key, value, tab separated and escaped.
 		public static void Save()
 		{
-			if (mPath == null) return;
+			if(mPath == null) return;
 			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, object> pair in mValues)
+			foreach(KeyValuePair<string, object> pair in mValues)
 			{
 				string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
 				string value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
@@ -68,10 +64,10 @@ namespace UnityEngine
 		static string Unescape(string pText)
 		{
 			StringBuilder sb = new StringBuilder();
-			for (int i = 0; i < pText.Length; i++)
+			for(int i = 0; i < pText.Length; i++)
 			{
 				char c = pText[i];
-				if (c == '\\' && i + 1 < pText.Length)
+				if(c == '\\' && i + 1 < pText.Length)
 				{
 					c = pText[++i];
 					c = c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c;
@@ -98,15 +94,10 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273,
-		DownArrow = 274,
 		RightArrow = 275,
-		LeftArrow = 276,
-		Mouse0 = 323
+		LeftArrow = 276
 	}
 
 	public enum Space

@@ -59,8 +59,6 @@ namespace UnityEngine
 		internal bool mKeep;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string pName, params Type[] pComponents)
 		{
 			name = pName;
@@ -184,21 +182,11 @@ namespace UnityEngine
 			Engine.sTimers.Add(new Engine.Timer { mOwner = this, mMethod = pMethodName, mDue = Time.time + pDelay });
 		}
 
-		public void CancelInvoke()
-		{
-			Engine.sTimers.RemoveAll(lTimer => lTimer.mOwner == this && lTimer.mMethod != null);
-		}
-
 		public Coroutine StartCoroutine(IEnumerator pRoutine)
 		{
 			Engine.Timer lTimer = new Engine.Timer { mOwner = this, mRoutine = pRoutine };
 			Engine.StepRoutine(lTimer);
 			return new Coroutine();
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.sTimers.RemoveAll(lTimer => lTimer.mOwner == this && lTimer.mRoutine != null);
 		}
 	}
 
