@@ -46,9 +46,12 @@ public class Game
 		return null;
 	}
 
+	// A click on the button NAME when it can be seen.
 	public bool Tap(string pName)
 	{
 		Button lButton = Find<Button>(pName);
+		if(lButton != null && !Visible(lButton.GetComponent<Image>()))
+			lButton = null;
 		if(lButton != null)
 			lButton.onClick.Invoke();
 		Frames(1);
@@ -132,6 +135,8 @@ public class Game
 			lOut.Append("\n  buttons:");
 			foreach(Button lButton in lScreen.GetComponentsInChildren<Button>())
 			{
+				if(!Visible(lButton.GetComponent<Image>()))
+					continue;
 				Text lLabel = lButton.GetComponentInChildren<Text>();
 				lOut.Append(" " + lButton.name + (lLabel != null && lLabel.text != lButton.name ? "(" + lLabel.text + ")" : ""));
 			}

@@ -146,6 +146,7 @@ public class JobTests : Play
 	public void PauseThenResumeCountsDownAndFliesAgain()
 	{
 		Fly();
+		mGame.Frames(10);
 		mGame.Tap("PauseButton");
 		Shown("Pause");
 		Assert.Equal(0f, Time.timeScale);
@@ -170,6 +171,7 @@ public class JobTests : Play
 		Until(() => Screen("GameLoading") != null);
 		Until(() => Screen("GamePlayUI") != null && Jet == eJetState.JET_STATE_FLYING);
 		Assert.True(CRegister._ScoreHandler.Score < 10);
+		mGame.Frames(10);
 		mGame.Tap("PauseButton");
 		Shown("Pause");
 		mGame.Tap("Home");
