@@ -156,7 +156,7 @@ public class Game
 		lOut.Append(string.Format(CultureInfo.InvariantCulture, "coins {0}, best {1}, score {2}, game {3}, jet {4}, music {5} {6} volume {7:0.00}{8}",
 			PlayerPrefs.GetInt("Coins"), (int)PlayerPrefs.GetFloat("HighScore"), CRegister._ScoreHandler == null ? 0 : (int)CRegister._ScoreHandler.Score,
 			GameVariable._eGameState, GameVariable._eJetState, lMusic.clip == null ? "none" : lMusic.clip.name,
-			lMusic.isPlaying ? "playing" : "stopped", lMusic.volume, lMusic.mute ? " muted" : ""));
+			lMusic.isPlaying ? "playing" : "stopped", lMusic.volume, lMusic.mute ? " muted" : "") + (CEffectsPlayer.Instance.Mute ? ", sound muted" : ""));
 		return lOut.ToString();
 	}
 }
