@@ -49,26 +49,36 @@ namespace GoogleMobileAds.Api
 		public double Amount { get; set; }
 	}
 
-	public class BannerView
+	// What every ad shares: its unit id, and a load that fills at once unless filling is off.
+	public abstract class Ad
 	{
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-		private string mAdUnitId;
-		private AdPosition mePosition;
-		private bool mbLoaded;
-		private bool mbVisible;
-
-		public BannerView(string pAdUnitId, AdSize pSize, AdPosition pePosition)
-		{
-			mAdUnitId = pAdUnitId;
-			mePosition = pePosition;
-		}
+		protected string mAdUnitId;
+		protected bool mbLoaded;
 
 		public void LoadAd(AdRequest pRequest)
 		{
 			mbLoaded = AdSettings.Fill;
 			if(!mbLoaded && OnAdFailedToLoad != null)
 				OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+		}
+
+		public bool IsLoaded()
+		{
+			return mbLoaded;
+		}
+	}
+
+	public class BannerView : Ad
+	{
+		private AdPosition mePosition;
+		private bool mbVisible;
+
+		public BannerView(string pAdUnitId, AdSize pSize, AdPosition pePosition)
+		{
+			mAdUnitId = pAdUnitId;
+			mePosition = pePosition;
 		}
 
 		public void Show()
@@ -93,28 +103,11 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class InterstitialAd
+	public class InterstitialAd : Ad
 	{
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-
-		private string mAdUnitId;
-		private bool mbLoaded;
-
 		public InterstitialAd(string pAdUnitId)
 		{
 			mAdUnitId = pAdUnitId;
-		}
-
-		public void LoadAd(AdRequest pRequest)
-		{
-			mbLoaded = AdSettings.Fill;
-			if(!mbLoaded && OnAdFailedToLoad != null)
-				OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-		}
-
-		public bool IsLoaded()
-		{
-			return mbLoaded;
 		}
 
 		public void Show()
@@ -125,15 +118,12 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class RewardBasedVideoAd
+	public class RewardBasedVideoAd : Ad
 	{
 		public event EventHandler<Reward> OnAdRewarded;
 		public event EventHandler<EventArgs> OnAdClosed;
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
 		private static RewardBasedVideoAd mInstance;
-		private string mAdUnitId;
-		private bool mbLoaded;
 
 		public static RewardBasedVideoAd Instance
 		{
@@ -148,14 +138,7 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest pRequest, string pAdUnitId)
 		{
 			mAdUnitId = pAdUnitId;
-			mbLoaded = AdSettings.Fill;
-			if(!mbLoaded && OnAdFailedToLoad != null)
-				OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-		}
-
-		public bool IsLoaded()
-		{
-			return mbLoaded;
+			LoadAd(pRequest);
 		}
 
 		public void Show()
