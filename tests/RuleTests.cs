@@ -260,6 +260,19 @@ public class RuleTests : Play
 		Assert.Empty(UICanvasHandler.Instance.GetComponentsInChildren<Pause>(true));
 	}
 
+	[Fact]
+	public void ButtonsAreIgnoredWhileTheScreenEntersOrLeaves()
+	{
+		Until(() => Screen("MainMenu") != null);
+		mGame.Tap("Settings");
+		mGame.Frames(20);
+		Assert.Null(Screen("Settings"));
+		mGame.Tap("Settings");
+		mGame.Tap("Play");
+		Until(() => Screen("Settings") != null);
+		Assert.Null(Screen("GameLoading"));
+	}
+
 	#endregion
 
 	[Fact]
