@@ -2,15 +2,12 @@ using UnityEngine.UI;
 
 public class GUIItemButton : GUIItem
 {
-	private bool mbListening;
-
 	protected override void Awake()
 	{
 		base.Awake();
 		Button lButton = GetComponent<Button>();
-		if(lButton == null || mbListening) return;
-		lButton.onClick.AddListener(OnClick);
-		mbListening = true;
+		if(lButton != null)
+			lButton.onClick.AddListener(OnClick);
 	}
 
 	private void OnClick()
