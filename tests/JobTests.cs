@@ -108,7 +108,7 @@ public class JobTests : Play
 	[Fact]
 	public void FuelRunsOutWithWarningThenOffersRevive()
 	{
-		Fly(5);	// no fuel can before the tank runs dry
+		Fly(4);	// no fuel can before the tank runs dry
 		Until(() => Text("FuelText") == "", 1500);
 		mGame.Frames(1);
 		Assert.True(mGame.Find<Text>("LowFuelText").color.a > 0f);

@@ -87,6 +87,18 @@ public class RuleTests : Play
 		Assert.NotNull(lPool.GetPooledObject());
 	}
 
+	[Fact]
+	public void CollectedPickUpIsPlacedAgainOnALaterSection()
+	{
+		UnityEngine.Random.InitState(1);
+		ToFlight();
+		Transform lJet = GameObject.Find("Player").transform;
+		CPoolObject lTaken = Array.Find(GameObject.Find("CoinPool").GetComponentsInChildren<CPoolObject>(), o => o.State == ePoolObjectState.Active);
+		float lfZ = lTaken.transform.position.z;
+		Until(() => lJet.position.z > lfZ + 5f);
+		Until(() => lTaken.State == ePoolObjectState.Active && lTaken.transform.position.z > lfZ, 1000);
+	}
+
 	#endregion
 
 	#region Track sections

@@ -24,7 +24,7 @@ public class Collection : MonoBehaviour {
         if(_ParticleSystem != null)
             Destroy(_ParticleSystem.gameObject);
 
-        Destroy(this.gameObject);
+        GetComponent<CPoolObject>().State = ePoolObjectState.Consumed;
         }
     }
 
