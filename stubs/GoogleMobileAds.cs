@@ -116,6 +116,11 @@ namespace GoogleMobileAds.Api
 			mbLoaded = false;
 			Console.WriteLine("[Ads] interstitial shown: " + mAdUnitId);
 		}
+
+		public void Destroy()
+		{
+			mbLoaded = false;
+		}
 	}
 
 	public class RewardBasedVideoAd : Ad

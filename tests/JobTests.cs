@@ -61,6 +61,8 @@ public class JobTests : Play
 		Assert.True(Printed("Leaderboard:"));
 
 		PlayerPrefs.SetInt("Coins", 7);
+		Assert.Equal("frames needs a number", mGame.Execute("frames"));
+		Assert.Equal("hold needs left or right and a number", mGame.Execute("hold left"));
 		Start();
 		ToMainMenu();
 		Assert.Equal("7", Text("Coins"));
@@ -221,6 +223,18 @@ public class JobTests : Play
 		mGame.Tap("Bonus");
 		mGame.Frames(90);
 		Assert.Equal(60, Coins);
+		Assert.Matches("^00:(19|20):", Text("BonusTimer"));
+
+		// Claimed again long after the last claim, with coins that fly longer than the timer's one-second tick.
+		PlayerPrefs.SetInt("IsBonusAvailable", 1);
+		PlayerPrefs.SetString("BonusTimer", System.DateTime.Now.AddMinutes(-30).ToBinary().ToString());
+		Start();
+		ToMainMenu();
+		Resources.Load<GameObject>("CoinIcon").GetComponent<BezierCurve>()._Speed = 1f;
+		mGame.Tap("Bonus");
+		mGame.Frames(60);
+		Assert.False(mGame.Tap("Bonus"));
+		Until(() => Text("Coins") == "70");
 		Assert.Matches("^00:(19|20):", Text("BonusTimer"));
 	}
 

@@ -167,6 +167,12 @@ public class RuleTests : Play
 		Assert.True(lObserver.IsCompleted());
 		Assert.Equal(1, PlayerPrefs.GetInt("X"));
 		Assert.EndsWith("\"Completed\":true}", lObserver.getAchievementData().ToString());
+
+		lObserver = new AchievementObserver(new JSONObject(lJson.Replace("Coins_Greater", "Coins_Equal").Replace("Dist_Greater_0_2", "Dist_Less_0_1")));
+		lObserver.UpdateAchievement("Coins", 4);
+		Assert.False(lObserver.IsCompleted());
+		lObserver.UpdateAchievement("Coins", -1);
+		Assert.True(lObserver.IsCompleted());
 	}
 
 	[Fact]

@@ -104,6 +104,8 @@ public class CAdmobHelper
 
 	private void RequestInterstitial()
 	{
+		if(mInterstitial != null)
+			mInterstitial.Destroy();
 		mInterstitial = new InterstitialAd(mInterstitialId);
 		mInterstitial.OnAdFailedToLoad += OnInterstitialFailedToLoad;
 		mInterstitial.LoadAd(new AdRequest.Builder().Build());

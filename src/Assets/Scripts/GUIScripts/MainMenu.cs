@@ -27,7 +27,7 @@ public class MainMenu : GUIItemsManager {
 		_CoinsText.text = string.Empty + iCoins;
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		if(!mbIsQuit)	return;
 

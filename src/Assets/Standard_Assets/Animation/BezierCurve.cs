@@ -39,8 +39,8 @@ public class BezierCurve : MonoBehaviour
     public void setControlPoints(float pRangeX, float pRangeY) {
         Debug.Log ("CONTROL POINTS UPDATED");
         ControlPointX1 = pRangeX;
-        ControlPointY1 = pRangeX;
-        ControlPointX2 = (pRangeY);
+        ControlPointY1 = pRangeY;
+        ControlPointX2 = (pRangeX);
         ControlPointY2 = (pRangeY);
     }
 

@@ -106,15 +106,27 @@ public class ObserverCondition {
     public bool ConditionSatisfied() {
         switch(meObserverDataType){
             case ObserverDataType.INTEGER:
-                if(miCount >= miRequiredCount)
+                if(Compared(miCount.CompareTo(miRequiredCount)))
                     return true;
                 break;
             case ObserverDataType.FLOAT:
-                if(mfCount >= mfRequiredCount)
+                if(Compared(mfCount.CompareTo(mfRequiredCount)))
                     return true;
                 break;
         }
         return false;
+    }
+
+    // Whether a count that compares so (below, equal or above zero) to the required count meets the comparison type.
+    private bool Compared(int piComparison) {
+        switch(meObserverComparisonType){
+            case ObserverComparisonType.EQUAL_TO:
+                return piComparison == 0;
+            case ObserverComparisonType.LESS_THEN:
+                return piComparison < 0;
+            default:
+                return piComparison >= 0;
+        }
     }
 
     public void UpdateCondition(string pTag, int piCount) {

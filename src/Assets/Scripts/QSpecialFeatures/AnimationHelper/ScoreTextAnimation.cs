@@ -40,9 +40,9 @@ public class ScoreTextAnimation : MonoBehaviour
 
         var scoreIn = CSequence.SequenceWithActions(updateAction, func);
 
-        CActionSet scoreSet = CActionSet.CreateWithMainAction(scoreIn, Animationcomplete);
+        mSet = CActionSet.CreateWithMainAction(scoreIn, Animationcomplete);
 
-        CSharedActionsHandler.Instance.RunActionSet(scoreSet);
+        CSharedActionsHandler.Instance.RunActionSet(mSet);
     }
 
     void Animationcomplete()

@@ -40,6 +40,7 @@ public class BonusCoins : MonoBehaviour
             
             Common.IsBonusCoinAvailable = false;
             PlayerPrefs.SetInt("IsBonusAvailable", Common.IsBonusCoinAvailable ? 1 : 0);
+            PlayerPrefs.SetString(_StorageName, DateTime.Now.ToBinary().ToString());
 
             iTween.ScaleTo(_BonusPanel, iTween.Hash("x", 0.0f, "y", 0.0f, "z", 0.0f, "time", 0.2f, "easetype", iTween.EaseType.easeInOutSine));
 			GetComponent<CoinAnimations>().InitCoinAnimation();

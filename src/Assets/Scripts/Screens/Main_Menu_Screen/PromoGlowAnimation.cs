@@ -30,7 +30,7 @@ public class PromoGlowAnimation : MonoBehaviour
         if (mbActive != active)
         {
             mbActive = active;
-            mBgColor = new Color(1f, 1f, 0f, 0f);
+            mBgColor.a = 0f;
             _Glow.color = mBgColor;
         }
     }        
