@@ -90,14 +90,15 @@ public class Game
 		if(lWords.Length == 0)
 			return "";
 		string lArg = lWords.Length > 1 ? lWords[1] : "";
+		string lNumber = lWords.Length > 2 ? lWords[2] : "";
 		bool lbOk = true;
 		switch(lWords[0])
 		{
 			case "frames": if(!int.TryParse(lArg, out int liFrames)) return "frames needs a number"; Frames(liFrames); break;
 			case "tap": lbOk = Tap(lArg); break;
 			case "key": if(!Enum.TryParse(lArg, true, out KeyCode leKey)) return "no such key: " + lArg; Key(leKey); break;
-			case "hold": if(lWords.Length < 3 || !int.TryParse(lWords[2], out int liHold)) return "hold needs left or right and a number"; Hold(lArg == "right", liHold); break;
-			case "slide": if(lWords.Length < 3 || !float.TryParse(lWords[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float lfValue)) return "slide needs a name and a number"; lbOk = Slide(lArg, lfValue); break;
+			case "hold": if(!int.TryParse(lNumber, out int liHold)) return "hold needs left or right and a number"; Hold(lArg == "right", liHold); break;
+			case "slide": if(!float.TryParse(lNumber, NumberStyles.Float, CultureInfo.InvariantCulture, out float lfValue)) return "slide needs a name and a number"; lbOk = Slide(lArg, lfValue); break;
 			case "answer": Answer(lArg == "yes"); break;
 			case "pause": SendToBackground(true); break;
 			case "resume": SendToBackground(false); break;
