@@ -29,7 +29,7 @@ public class CCollectionPoolHandler : CPoolHandler
 	{
 		mIndex = mIndex % _PoolObjectPrefabs.Length;
 		
-		GameObject PoolObj = (GameObject)Instantiate(_PoolObjectPrefabs[mIndex] , _OffScreenHoldingArea , _PoolObjectPrefabs[mIndex].transform.rotation);
+		GameObject PoolObj = Instantiate(_PoolObjectPrefabs[mIndex] , _OffScreenHoldingArea , _PoolObjectPrefabs[mIndex].transform.rotation);
 		PoolObj.name = _PoolPrefix + "_" + miMaxPoolObject;
 		PoolObj.transform.parent  = this.transform;
 		
@@ -61,7 +61,7 @@ public class CCollectionPoolHandler : CPoolHandler
 			mUsedPoolObjectList.Add(Obj);
 			mFreePoolObjectList.Remove(Obj);
 			Obj.State = ePoolObjectState.InActive;
-			_PercentageAvailable = (float)mFreePoolObjectList.Count / (float)_PoolCapacity;
+			_PercentageAvailable = (float)mFreePoolObjectList.Count / _PoolCapacity;
 		}
 		return Obj;
 	}
@@ -77,7 +77,7 @@ public class CCollectionPoolHandler : CPoolHandler
 		else
 			pObject.transform.localPosition = _OffScreenHoldingArea;
 		
-		_PercentageAvailable = (float)mFreePoolObjectList.Count / (float)_PoolCapacity;
+		_PercentageAvailable = (float)mFreePoolObjectList.Count / _PoolCapacity;
 	}
 
 	void OnDestroy()

@@ -27,7 +27,7 @@ public class CHetroPoolHandler : CPoolHandler
 	{
 		mIndex = mIndex % _PoolObjectPrefabs.Length;
 		
-		GameObject PoolObj = (GameObject)Instantiate(_PoolObjectPrefabs[mIndex] , _OffScreenHoldingArea , _PoolObjectPrefabs[mIndex].transform.rotation);
+		GameObject PoolObj = Instantiate(_PoolObjectPrefabs[mIndex] , _OffScreenHoldingArea , _PoolObjectPrefabs[mIndex].transform.rotation);
 		PoolObj.name = _PoolPrefix + "_" + miMaxPoolObject;
 		PoolObj.transform.parent  = this.transform;
 		

@@ -32,7 +32,7 @@ public class CHomoPoolHandler : CPoolHandler
 	
 	 protected override CPoolObject AddNewObject()
 	{
-			GameObject PoolObj = (GameObject)Instantiate(_PoolObjectPrefab , _OffScreenHoldingArea , _PoolObjectPrefab.transform.rotation);
+			GameObject PoolObj = Instantiate(_PoolObjectPrefab , _OffScreenHoldingArea , _PoolObjectPrefab.transform.rotation);
 			PoolObj.name = _PoolPrefix + "_" + miMaxPoolObject;
 			PoolObj.transform.parent  = this.transform;
 		

@@ -36,7 +36,7 @@ public class CPoolHandler : MonoBehaviour
 			mUsedPoolObjectList.Add(Obj);
 			mFreePoolObjectList.Remove(Obj);
 			Obj.State = ePoolObjectState.InActive;
-			_PercentageAvailable = (float)mFreePoolObjectList.Count / (float)_PoolCapacity;
+			_PercentageAvailable = (float)mFreePoolObjectList.Count / _PoolCapacity;
 		}
 		else
 		{
@@ -48,7 +48,7 @@ public class CPoolHandler : MonoBehaviour
 				mFreePoolObjectList.Remove(Obj);
 				Obj.State = ePoolObjectState.InActive;
 			}
-			_PercentageAvailable = (float)mFreePoolObjectList.Count / (float)_PoolCapacity;
+			_PercentageAvailable = (float)mFreePoolObjectList.Count / _PoolCapacity;
 		}
 
 		return Obj;
@@ -66,7 +66,7 @@ public class CPoolHandler : MonoBehaviour
 		else
 			pObject.transform.localPosition = _OffScreenHoldingArea;
 		
-		_PercentageAvailable = (float)mFreePoolObjectList.Count / (float)_PoolCapacity;
+		_PercentageAvailable = (float)mFreePoolObjectList.Count / _PoolCapacity;
 		
 		if(_ContractIfRequired)
 		{

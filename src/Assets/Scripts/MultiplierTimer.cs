@@ -23,7 +23,7 @@ public class MultiplierTimer : MonoBehaviour
         mfTimer =0f;
         mfMaxTime = 30.0f;
         mfFillAmount = 0f;
-        _MultiplierText.text = string.Empty+(int)2 + "X";
+        _MultiplierText.text = string.Empty + 2 + "X";
     }
 	
 	// Update is called once per frame

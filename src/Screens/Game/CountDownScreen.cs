@@ -41,7 +41,7 @@ public class CountDownScreen : GUIItemsManager {
 
 	void LoadCountDown(string tString)
 	{
-		GameObject lCountDownAnimation = Instantiate(_CountDownAnimation) as GameObject;
+		GameObject lCountDownAnimation = Instantiate(_CountDownAnimation);
 		lCountDownAnimation.transform.SetParent (_Panel.transform);
 		lCountDownAnimation.transform.localScale = new Vector3 (0,0,0);
 		lCountDownAnimation.transform.position = new Vector3 (_Panel.transform.position.x,_Panel.transform.position.y,_Panel.transform.position.z);

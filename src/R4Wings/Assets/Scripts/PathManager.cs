@@ -108,7 +108,7 @@ public class PathManager : MonoBehaviour
 		//keep x of target
 		lPosition.x = _TargetGameObject.transform.position.x;
 		
-		GameObject go = GameObject.Instantiate(tPrefab, lPosition, tPrefab.transform.rotation) as GameObject;
+		GameObject go = GameObject.Instantiate(tPrefab, lPosition, tPrefab.transform.rotation);
 		
 		PathComponent lPreviousPathComponent;
 		

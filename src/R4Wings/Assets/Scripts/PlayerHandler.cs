@@ -117,7 +117,7 @@ public class PlayerHandler : MonoBehaviour, GamePlayInterface
 		{
 			_goGamePlayUI.GetComponent<GamePlayUI>().setCurrentScore((int)CRegister._ScoreHandler.Score);
 			if (CRegister._ScoreHandler.Score >= 430f) {
-				_goGamePlayUI.GetComponent<GamePlayUI>().setHealthBar(1.0f / (float)miFuelMileage);
+				_goGamePlayUI.GetComponent<GamePlayUI>().setHealthBar(1.0f / miFuelMileage);
 			}
 		}
 	}
@@ -208,7 +208,7 @@ public class PlayerHandler : MonoBehaviour, GamePlayInterface
 		if(GameVariable._eJetState != eJetState.JET_STATE_OUT_OF_FUEL)
 		{
 			CEffectsPlayer.Instance.Play(Common.SFX_Jet_Crash, 1f);
-			GameObject generateJetEmplode = Instantiate(_GoJetExplosion,new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
+			GameObject generateJetEmplode = Instantiate(_GoJetExplosion,new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
 			Destroy (generateJetEmplode, 10.0f);
 		}
 	

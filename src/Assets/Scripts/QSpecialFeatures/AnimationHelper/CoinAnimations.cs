@@ -40,7 +40,7 @@ public class CoinAnimations : MonoBehaviour
 
 		for(int i = 0; i < _CoinCount; i++)
 		{ 
-			GameObject coin = Instantiate(_Coins) as GameObject;
+			GameObject coin = Instantiate(_Coins);
 			mCenterPosition = GetComponent<RectTransform>().position;
 			coin.transform.position = getPositionForCoins(radius, angle);
 			coin.transform.SetParent(transform);
@@ -103,7 +103,7 @@ public class CoinAnimations : MonoBehaviour
 		}
 		if(mIndex == _CoinCount)
 		{
-			GameObject texture = Instantiate(_ScoreText) as GameObject;
+			GameObject texture = Instantiate(_ScoreText);
 			texture.transform.SetParent(_Shop.transform);
 			texture.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 			texture.transform.position = new Vector3(_Shop.transform.position.x, _Shop.transform.position.y - 1.0f, _Shop.transform.position.z);

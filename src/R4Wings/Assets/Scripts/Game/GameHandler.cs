@@ -15,7 +15,7 @@ public class GameHandler : MonoBehaviour
 	void LoadGamePlay()
 	{
 		UnLoadGamePlay();
-		mGOGamePlayHandler = GameObject.Instantiate(_GamePlayHandler) as GameObject;
+		mGOGamePlayHandler = GameObject.Instantiate(_GamePlayHandler);
 	}
 	
 	void UnLoadGamePlay()
