@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ScoreHandler : MonoBehaviour {
 
-    float mdScore;
+    float mfScore;
 	// Use this for initialization
 	void Awake()
     {
@@ -10,19 +10,19 @@ public class ScoreHandler : MonoBehaviour {
     }
 	void Start ()
     {
-        mdScore = 0;
+        mfScore = 0;
 	}
 
     public float Score
     {
         get
         {
-            return mdScore;
+            return mfScore;
         }
 
         set
         {
-            mdScore = value;
+            mfScore = value;
         }
     }
 }

@@ -64,16 +64,16 @@ public class PathManager : MonoBehaviour
 	
 	PathType GetPathSetType(string pPathTypeName)
 	{
-		PathType pPathType = null;
+		PathType lPathType = null;
 		for(int i = 0; i < _PathType.Length; i++)
 		{
 			if(_PathType[i]._PathTypeName == pPathTypeName)
 			{
-				pPathType = _PathType[i];
+				lPathType = _PathType[i];
 				break;
 			}
 		}
-		return pPathType;
+		return lPathType;
 	}
 	
 	public void SetNextPathSetType(string pPathTypeName)
