@@ -18,36 +18,33 @@ public class AchievementObserver {
         mAcceptanceConditions = new List<ObserverCondition>();
         mDisapprovedConditions = new List<ObserverCondition>();
 
-        JSONObject BufferData = pBuffer;
-        if(BufferData.HasField("Completed"))
+        if(pBuffer.HasField("Completed"))
         {
-            mbCompleted = BufferData.GetField("Completed").b;
+            mbCompleted = pBuffer.GetField("Completed").b;
         }
         
-        if(BufferData.HasField("AchievementId"))
+        if(pBuffer.HasField("AchievementId"))
         {
-            mId = BufferData.GetField("AchievementId").str;
+            mId = pBuffer.GetField("AchievementId").str;
         }
         
-        if(BufferData.HasField("AchievementName"))
+        if(pBuffer.HasField("AchievementName"))
         {
-            mName = BufferData.GetField("AchievementName").str;
+            mName = pBuffer.GetField("AchievementName").str;
         }
         
-        if(BufferData.HasField("Description"))
+        if(pBuffer.HasField("Description"))
         {
-            mDescription = BufferData.GetField("Description").str;
+            mDescription = pBuffer.GetField("Description").str;
         }           
         
-        if(BufferData.HasField("AcceptanceConditions")) 
+        if(pBuffer.HasField("AcceptanceConditions")) 
         {
-            if(BufferData.GetField("AcceptanceConditions").IsArray)
+            if(pBuffer.GetField("AcceptanceConditions").IsArray)
             {
-                JSONObject AcceptanceConditions = BufferData.GetField("AcceptanceConditions");
+                JSONObject AcceptanceConditions = pBuffer.GetField("AcceptanceConditions");
                 for(int i=0; i<AcceptanceConditions.Count; i++) {
-                    JSONObject ObserverAcceptanceConditionsFromFile = AcceptanceConditions[i];
-
-                    string dataFull = ObserverAcceptanceConditionsFromFile.str;
+                    string dataFull = AcceptanceConditions[i].str;
                     string[] dataFromFile = dataFull.Split(new char[] {'_', '"'}, StringSplitOptions.RemoveEmptyEntries);
 
                     string ObserverDataType = dataFromFile[0];
@@ -86,15 +83,13 @@ public class AchievementObserver {
         }//END IF HAS FIELD
 
 
-        if(BufferData.HasField("DisapproveConditions")) 
+        if(pBuffer.HasField("DisapproveConditions")) 
         {
-            if(BufferData.GetField("DisapproveConditions").IsArray)
+            if(pBuffer.GetField("DisapproveConditions").IsArray)
             {
-                JSONObject DisapproveConditions = BufferData.GetField("DisapproveConditions");
+                JSONObject DisapproveConditions = pBuffer.GetField("DisapproveConditions");
                 for(int i=0; i<DisapproveConditions.Count; i++) {
-                    JSONObject ObserverDisapproveConditionsFromFile = DisapproveConditions[i];
-
-                    string dataFull = ObserverDisapproveConditionsFromFile.str;
+                    string dataFull = DisapproveConditions[i].str;
                     string[] dataFromFile = dataFull.Split(new char[] {'_', '"'}, StringSplitOptions.RemoveEmptyEntries);
 
                     string ObserverDataType = dataFromFile[0];
@@ -140,23 +135,19 @@ public class AchievementObserver {
 
     public void UpdateAchievement(string pTag, int piCount) {
         for(int i=0; i<mAcceptanceConditions.Count; i++) {
-            ObserverCondition ObserverConditionAchievement = mAcceptanceConditions[i];
-            ObserverConditionAchievement.UpdateCondition(pTag, piCount);
+            mAcceptanceConditions[i].UpdateCondition(pTag, piCount);
         }
         for(int i=0; i<mDisapprovedConditions.Count; i++) {
-            ObserverCondition ObserverConditionAchievement = mDisapprovedConditions[i];
-            ObserverConditionAchievement.UpdateCondition(pTag, piCount);
+            mDisapprovedConditions[i].UpdateCondition(pTag, piCount);
         }
     }
 
     public void UpdateAchievement(string pTag, float pfCount) {
         for(int i=0; i<mAcceptanceConditions.Count; i++) {
-            ObserverCondition ObserverConditionAchievement = mAcceptanceConditions[i];
-            ObserverConditionAchievement.UpdateCondition(pTag, pfCount);
+            mAcceptanceConditions[i].UpdateCondition(pTag, pfCount);
         }
         for(int i=0; i<mDisapprovedConditions.Count; i++) {
-            ObserverCondition ObserverConditionAchievement = mDisapprovedConditions[i];
-            ObserverConditionAchievement.UpdateCondition(pTag, pfCount);
+            mDisapprovedConditions[i].UpdateCondition(pTag, pfCount);
         }
     }
 
@@ -166,8 +157,7 @@ public class AchievementObserver {
             //Satisfying the below conditions complete the achievement
 
             for(int i=0; i<mAcceptanceConditions.Count; i++) {
-                ObserverCondition ObserverConditionAchievement = mAcceptanceConditions[i];
-                if(!ObserverConditionAchievement.ConditionSatisfied()){
+                if(!mAcceptanceConditions[i].ConditionSatisfied()){
                     bConditionSatisfied = false;
                     break;
                 }
@@ -176,8 +166,7 @@ public class AchievementObserver {
             bool bDisapprovedConditionSatisfied = false;
             //Satisfying the below conditions reset the achievement
             for(int i=0; i<mDisapprovedConditions.Count; i++) {
-                ObserverCondition ObserverConditionAchievement = mDisapprovedConditions[i];
-                if(ObserverConditionAchievement.ConditionSatisfied()){
+                if(mDisapprovedConditions[i].ConditionSatisfied()){
                     bDisapprovedConditionSatisfied = true;
                     break;
                 }
@@ -190,12 +179,10 @@ public class AchievementObserver {
             else if(bDisapprovedConditionSatisfied){
                 mbCompleted = false;
                 for(int i=0; i<mAcceptanceConditions.Count; i++) {
-                    ObserverCondition ObserverConditionAchievement = mAcceptanceConditions[i];
-                    ObserverConditionAchievement.Reset();
+                    mAcceptanceConditions[i].Reset();
                 }
                 for(int i=0; i<mDisapprovedConditions.Count; i++) {
-                    ObserverCondition ObserverConditionAchievement = mDisapprovedConditions[i];
-                    ObserverConditionAchievement.Reset();
+                    mDisapprovedConditions[i].Reset();
                 }
             }
         }
@@ -207,33 +194,29 @@ public class AchievementObserver {
     }
 
     public JSONObject getAchievementData() {
-        JSONObject mAchievementDataToBeSaved = new JSONObject(JSONObject.Type.OBJECT);
+        JSONObject lAchievementDataToBeSaved = new JSONObject(JSONObject.Type.OBJECT);
 
-        mAchievementDataToBeSaved.AddField("AchievementId", mId);
-        mAchievementDataToBeSaved.AddField("AchievementName", mName);
-        mAchievementDataToBeSaved.AddField("Description", mDescription);
+        lAchievementDataToBeSaved.AddField("AchievementId", mId);
+        lAchievementDataToBeSaved.AddField("AchievementName", mName);
+        lAchievementDataToBeSaved.AddField("Description", mDescription);
 
 
         JSONObject AcceptanceConditions = new JSONObject(JSONObject.Type.ARRAY);
         for(int i=0; i<mAcceptanceConditions.Count;i++){
-            ObserverCondition ObserverConditionAchievement = mAcceptanceConditions[i];
-            string AddObserverConditionData_ToString = ObserverConditionAchievement.GetAsString();
-            AcceptanceConditions.Add(AddObserverConditionData_ToString);
+            AcceptanceConditions.Add(mAcceptanceConditions[i].GetAsString());
         }
-        mAchievementDataToBeSaved.AddField("AcceptanceConditions", AcceptanceConditions);
+        lAchievementDataToBeSaved.AddField("AcceptanceConditions", AcceptanceConditions);
         
         JSONObject DisapproveConditions = new JSONObject(JSONObject.Type.ARRAY);
         for(int i=0; i<mDisapprovedConditions.Count;i++){
-            ObserverCondition ObserverConditionAchievement = mDisapprovedConditions[i];
-            string AddObserverConditionData_ToString = ObserverConditionAchievement.GetAsString();
-            DisapproveConditions.Add(AddObserverConditionData_ToString);
+            DisapproveConditions.Add(mDisapprovedConditions[i].GetAsString());
         }
-        mAchievementDataToBeSaved.AddField("DisapproveConditions", DisapproveConditions);
+        lAchievementDataToBeSaved.AddField("DisapproveConditions", DisapproveConditions);
 
 
-        mAchievementDataToBeSaved.AddField("Completed", mbCompleted);
+        lAchievementDataToBeSaved.AddField("Completed", mbCompleted);
 
-        return mAchievementDataToBeSaved;
+        return lAchievementDataToBeSaved;
     }
     
     
